@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Windows;
-using DSCameraSettings;
 using DSUtilities;
 using System.Media;
 using DsServiceController;

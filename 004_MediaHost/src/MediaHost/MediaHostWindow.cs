@@ -3,9 +3,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Threading;
-using DSMediaPlayerCore2.CoreSupport.PlayerEngine.Helpers;
-using DSMediaPlayerCore2.CoreSupport.PlayerEngine.Delegates;
-using DSMediaPlayerCore2.CoreSupport.Renderer;
 using System.Runtime.CompilerServices;
 using System.IO.Compression;
 

@@ -148,7 +148,7 @@ namespace TextLabelEditing
                     // The designer list holds only the six fixed positions, so a relative location
                     // appends an extra entry to make index 6 valid. The entry is added each time
                     // this case runs, so reloading a relative location adds it again.
-                    positionComboBox.Items.Add(MessageTexts.CustomLocation);
+                    positionComboBox.Items.Add(MessageTexts.CustomLocation());
                     return 6;
                 default:
                     throw new ArgumentOutOfRangeException("position");
@@ -307,7 +307,7 @@ namespace TextLabelEditing
         {
             var text = previewTextBox.Text;
             // The count assumes a 100-character limit; it goes negative if the text is longer.
-            charactersRemainingLabel.Text = string.Format(CultureInfo.InvariantCulture, MessageTexts.TextLabelCharactersRemaining, 100 - text.Length);
+            charactersRemainingLabel.Text = string.Format(CultureInfo.InvariantCulture, MessageTexts.TextLabelCharactersRemaining(), 100 - text.Length);
             // OK is enabled only when the text has a non-whitespace character, so blank labels
             // cannot be saved.
             btnOK.Enabled = !string.IsNullOrWhiteSpace(text);
