@@ -1,5 +1,19 @@
 // Stand-in for the product's hidden string and image-key tables. The product hides these
 // strings from a reader; they are not decoded here. Each lookup returns a placeholder.
+using System.Globalization;
+
+namespace Resources
+{
+    public static class StringLookup
+    {
+        /// <summary>Placeholder: the id as invariant text.</summary>
+        public static string Get(int id)
+        {
+            return id.ToString(CultureInfo.InvariantCulture);
+        }
+    }
+}
+
 namespace QkVRWS40iK5O3Ghdv4R
 {
     public static class ImageKeys

@@ -305,6 +305,8 @@ namespace CameraAdapters {
 
 			wrappedCamera.TakePhotoActionStopped -= OnCameraTakePhotoActionStopped;
 
+			wrappedCamera.TakePhotoFailed -= OnCameraTakePhotoFailed;
+
 			wrappedCamera.StartingEmailNotification -= OnCameraStartingEmailNotification;
 
 			wrappedCamera.EmailNotificationSent -= OnCameraEmailNotificationSent;

@@ -38,5 +38,41 @@ namespace Translations
         internal static string PleaseStartWebCamMonSvc() { return Get(nameof(PleaseStartWebCamMonSvc)); }
 
         internal static string Yes() { return Get(nameof(Yes)); }
+
+        internal static string CancelMonitoringQuestionText() { return Get(nameof(CancelMonitoringQuestionText)); }
+
+        internal static string CaptionSuffixText() { return Get(nameof(CaptionSuffixText)); }
+
+        internal static string ConfigureHintText() { return Get(nameof(ConfigureHintText)); }
+
+        internal static string ConfirmationCaptionText() { return Get(nameof(ConfirmationCaptionText)); }
+
+        internal static string DeactivatePreviewQuestionText() { return Get(nameof(DeactivatePreviewQuestionText)); }
+
+        internal static string EmailFeatureText() { return Get(nameof(EmailFeatureText)); }
+
+        internal static string FolderAccessDeniedText() { return Get(nameof(FolderAccessDeniedText)); }
+
+        internal static string MessageIntroText() { return Get(nameof(MessageIntroText)); }
+
+        internal static string MonitoringActionText() { return Get(nameof(MonitoringActionText)); }
+
+        internal static string MonitoringRunningText() { return Get(nameof(MonitoringRunningText)); }
+
+        internal static string NotConfiguredText() { return Get(nameof(NotConfiguredText)); }
+
+        internal static string PleaseSetupText() { return Get(nameof(PleaseSetupText)); }
+
+        internal static string PreviewRunningText() { return Get(nameof(PreviewRunningText)); }
+
+        internal static string RecordingActionText() { return Get(nameof(RecordingActionText)); }
+
+        internal static string RecordingFeatureText() { return Get(nameof(RecordingFeatureText)); }
+
+        internal static string RecordingFolderText() { return Get(nameof(RecordingFolderText)); }
+
+        internal static string SetupSuffixText() { return Get(nameof(SetupSuffixText)); }
+
+        internal static string VerifyLocationFormatText() { return Get(nameof(VerifyLocationFormatText)); }
     }
 }
