@@ -26,15 +26,15 @@ namespace Tests
         public CameraTests()
         {
             new ServiceController().Start(ServiceType.WebCamMonSvc);
+            ProductLicense.IsLicensed = false;
+            EmailSettings email = AppHost.GetCurrent().GetApplicationSettings().EmailSettings;
+            email.SmtpServer = email.Recipient = string.Empty;
             Directory.CreateDirectory(root);
             File.WriteAllText(Path.Combine(root, "file"), string.Empty);
         }
 
         public void Dispose()
         {
-            ProductLicense.IsLicensed = false;
-            EmailSettings email = AppHost.GetCurrent().GetApplicationSettings().EmailSettings;
-            email.SmtpServer = email.Recipient = string.Empty;
             cameras.ForEach(camera => camera.Dispose());
             Directory.Delete(root, true);
         }

@@ -14,6 +14,8 @@ namespace Cameras.Settings
         bool EnableBroadcasting { get; }
 
         IMonitoringSettings MonitoringSettings { get; }
+
+        ITextLabelSettings TextLabelSettings { get; }
     }
 
     public interface IMonitoringSettings
@@ -52,9 +54,16 @@ namespace Cameras.Settings.Ex
 
         public MonitoringSettings MonitoringSettings { get; set; } = new MonitoringSettings();
 
+        public TextLabelSettings TextLabelSettings { get; set; } = new TextLabelSettings();
+
         IMonitoringSettings ICameraSettings.MonitoringSettings
         {
             get { return MonitoringSettings; }
+        }
+
+        ITextLabelSettings ICameraSettings.TextLabelSettings
+        {
+            get { return TextLabelSettings; }
         }
     }
 }

@@ -36,6 +36,16 @@ namespace AppRuntime
             return settings;
         }
 
+        /// <summary>Writes the settings back to the settings file.</summary>
+        /// <summary>Writes the settings back to the settings file.</summary>
+        internal void Save()
+        {
+            using (var stream = File.Create(SettingsPath))
+            {
+                new XmlSerializer(typeof(ApplicationSettings)).Serialize(stream, settings);
+            }
+        }
+
         private static ApplicationSettings Load()
         {
             if (!File.Exists(SettingsPath))
