@@ -14,6 +14,27 @@ namespace Resources
     }
 }
 
+namespace WebCamMonitor
+{
+    public static class StringTable
+    {
+        /// <summary>Placeholder: the id as invariant text.</summary>
+        public static string Get(int id)
+        {
+            return id.ToString(CultureInfo.InvariantCulture);
+        }
+    }
+
+    public static class DesignerStrings
+    {
+        /// <summary>The default, empty string, as the name says.</summary>
+        public static string Default()
+        {
+            return string.Empty;
+        }
+    }
+}
+
 namespace QkVRWS40iK5O3Ghdv4R
 {
     public static class ImageKeys

@@ -1,6 +1,8 @@
 // Stand-in for the camera library's camera settings. The classes keep their values in a form
 // XmlSerializer saves, so the program's settings file holds them.
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Xml.Serialization;
 
 namespace Cameras.Settings
@@ -16,6 +18,8 @@ namespace Cameras.Settings
         IMonitoringSettings MonitoringSettings { get; }
 
         ITextLabelSettings TextLabelSettings { get; }
+
+        IRotationSettings RotationSettings { get; }
     }
 
     public interface IMonitoringSettings
@@ -25,6 +29,31 @@ namespace Cameras.Settings
         bool EnableTakePhoto { get; }
 
         bool EnableEmailNotification { get; }
+
+        int MotionTrigger { get; set; }
+
+        TimeSpan IntervalToSuppressMotionDetection { get; set; }
+
+        bool EnableMotionAreaHighlighting { get; set; }
+
+        bool EnableCameraBorderHighlighting { get; set; }
+
+        Color MotionHighlightColor { get; set; }
+
+        bool EnableMaskArea { get; }
+
+        bool IsToInvertMask { get; }
+
+        /// <summary>The mask areas, each a polygon in frame coordinates.</summary>
+        List<PointF[]> MaskAreaList { get; }
+    }
+
+    public interface IRotationSettings
+    {
+        bool EnableRotation { get; }
+
+        /// <summary>Clockwise, in degrees.</summary>
+        int RotationAngle { get; }
     }
 
     public class MonitoringSettings : IMonitoringSettings
@@ -34,6 +63,45 @@ namespace Cameras.Settings
         public bool EnableTakePhoto { get; set; }
 
         public bool EnableEmailNotification { get; set; }
+
+        public int MotionTrigger { get; set; } = 20;
+
+        [XmlIgnore]
+        public TimeSpan IntervalToSuppressMotionDetection { get; set; } = TimeSpan.FromSeconds(5);
+
+        public bool EnableMotionAreaHighlighting { get; set; } = true;
+
+        public bool EnableCameraBorderHighlighting { get; set; }
+
+        [XmlIgnore]
+        public Color MotionHighlightColor { get; set; } = Color.Red;
+
+        public bool EnableMaskArea { get; set; }
+
+        public bool IsToInvertMask { get; set; }
+
+        public List<PointF[]> MaskAreaList { get; set; } = new List<PointF[]>();
+
+        [XmlElement("IntervalToSuppressMotionDetection")]
+        public double IntervalToSuppressMotionDetectionSeconds
+        {
+            get { return IntervalToSuppressMotionDetection.TotalSeconds; }
+            set { IntervalToSuppressMotionDetection = TimeSpan.FromSeconds(value); }
+        }
+
+        [XmlElement("MotionHighlightColor")]
+        public string MotionHighlightColorText
+        {
+            get { return ColorTranslator.ToHtml(MotionHighlightColor); }
+            set { MotionHighlightColor = ColorTranslator.FromHtml(value); }
+        }
+    }
+
+    public class RotationSettings : IRotationSettings
+    {
+        public bool EnableRotation { get; set; }
+
+        public int RotationAngle { get; set; }
     }
 }
 
@@ -56,6 +124,8 @@ namespace Cameras.Settings.Ex
 
         public TextLabelSettings TextLabelSettings { get; set; } = new TextLabelSettings();
 
+        public RotationSettings RotationSettings { get; set; } = new RotationSettings();
+
         IMonitoringSettings ICameraSettings.MonitoringSettings
         {
             get { return MonitoringSettings; }
@@ -64,6 +134,11 @@ namespace Cameras.Settings.Ex
         ITextLabelSettings ICameraSettings.TextLabelSettings
         {
             get { return TextLabelSettings; }
+        }
+
+        IRotationSettings ICameraSettings.RotationSettings
+        {
+            get { return RotationSettings; }
         }
     }
 }

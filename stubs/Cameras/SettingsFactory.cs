@@ -9,5 +9,10 @@ namespace Cameras.Settings
         {
             return new TextLabelSettings();
         }
+
+        public IMonitoringSettings CreateMonitoringSettings()
+        {
+            return new MonitoringSettings();
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using AppRuntime;
 using CameraAdapters;
@@ -8,6 +9,7 @@ using MonitoringCore;
 using ProxySettingsDialog;
 using TextLabelEditing;
 using Translations;
+using WebCamMonitor.MainUI;
 
 namespace WebCamMonitor
 {
@@ -26,6 +28,7 @@ namespace WebCamMonitor
         private Button btnRecord;
         private Button btnMonitor;
         private Button btnTextLabel;
+        private Button btnMotionDetection;
         private Button btnProxy;
 
         public MainForm()
@@ -102,6 +105,29 @@ namespace WebCamMonitor
             }
         }
 
+        private void btnMotionDetection_Click(object sender, EventArgs e)
+        {
+            MonitoredCamera camera = SelectedCameras().FirstOrDefault();
+            if (camera == null)
+            {
+                return;
+            }
+            ShowMotionDetectionSettings(camera);
+        }
+
+        /// <summary>
+        /// Kept apart, and not inlined, because the dialog hosts WPF: only this method needs the
+        /// WPF assemblies, so the rest of the window runs where WPF does not.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowMotionDetectionSettings(MonitoredCamera camera)
+        {
+            using (var form = new MotionDetectionSettingsForm(camera, camera.Settings, camera.Settings.MonitoringSettings, camera.Settings.RotationSettings))
+            {
+                form.ShowDialog(this);
+            }
+        }
+
         private void btnProxy_Click(object sender, EventArgs e)
         {
             using (var form = new ProxySettingsForm(AppHost.GetCurrent().GetApplicationSettings().EmailSettings.ProxySettings))
@@ -122,6 +148,7 @@ namespace WebCamMonitor
             this.btnRecord = new System.Windows.Forms.Button();
             this.btnMonitor = new System.Windows.Forms.Button();
             this.btnTextLabel = new System.Windows.Forms.Button();
+            this.btnMotionDetection = new System.Windows.Forms.Button();
             this.btnProxy = new System.Windows.Forms.Button();
             this.commandPanel.SuspendLayout();
             this.SuspendLayout();
@@ -152,6 +179,7 @@ namespace WebCamMonitor
             this.commandPanel.Controls.Add(this.btnRecord);
             this.commandPanel.Controls.Add(this.btnMonitor);
             this.commandPanel.Controls.Add(this.btnTextLabel);
+            this.commandPanel.Controls.Add(this.btnMotionDetection);
             this.commandPanel.Controls.Add(this.btnProxy);
             this.commandPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.commandPanel.Height = 40;
@@ -179,6 +207,13 @@ namespace WebCamMonitor
             this.btnTextLabel.Name = "btnTextLabel";
             this.btnTextLabel.Text = "Text label…";
             this.btnTextLabel.Click += new System.EventHandler(this.btnTextLabel_Click);
+            //
+            // btnMotionDetection
+            //
+            this.btnMotionDetection.AutoSize = true;
+            this.btnMotionDetection.Name = "btnMotionDetection";
+            this.btnMotionDetection.Text = "Motion detection…";
+            this.btnMotionDetection.Click += new System.EventHandler(this.btnMotionDetection_Click);
             //
             // btnProxy
             //
