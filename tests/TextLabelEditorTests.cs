@@ -70,8 +70,23 @@ namespace Tests
             Assert.Contains("Garage", settings.RtfString);
             Assert.Equal(FrameCorner.BottomRight, settings.Location);
             Assert.Equal(Color.Red, settings.ForeColor);
-            Assert.Equal(Color.Blue, settings.BackColor);
+            Assert.Equal(Color.Blue.ToArgb(), settings.BackColor.ToArgb());
             Assert.Equal(205, settings.AlphaValue);
+        }
+
+        [Fact]
+        public void NoBackgroundIsWrittenAsAlphaOneAndIgnoresTransparency()
+        {
+            var settings = new TextLabelSettings();
+            using (var form = Open(settings, "Shed"))
+            {
+                var toolbar = Ui.Find<FormattingToolbar>(form, "toolStrip1");
+                Pick(toolbar, "backgroundColorButton", "None");
+                ((ToolStripComboBox)toolbar.Items["transparencyComboBox"]).SelectedItem = "20";
+                Ui.Find<Button>(form, "btnOK").PerformClick();
+            }
+            Assert.Equal(Color.White.ToArgb(), settings.BackColor.ToArgb());
+            Assert.Equal(1, settings.AlphaValue);
         }
 
         [Fact]

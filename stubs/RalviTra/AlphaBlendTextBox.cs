@@ -1,26 +1,19 @@
-// Stand-in for the third-party alpha-blended text box: a TextBox that keeps the alpha of its
-// background and accepts a transparent background colour.
+// Stand-in for the third-party alpha-blended text box: a TextBox that keeps its background colour
+// opaque and holds the background's alpha apart, in BackAlpha. A transparent colour is kept as
+// opaque white. The stand-in shows the colour without blending it.
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace RalviTra
 {
     public class AlphaBlendTextBox : TextBox
     {
-        private int backAlpha = 255;
-
-        public AlphaBlendTextBox()
+        public override Color BackColor
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+            get { return base.BackColor; }
+            set { base.BackColor = Color.FromArgb(255, value); }
         }
 
-        public int BackAlpha
-        {
-            get { return backAlpha; }
-            set
-            {
-                backAlpha = value;
-                Invalidate();
-            }
-        }
+        public int BackAlpha { get; set; } = 255;
     }
 }
