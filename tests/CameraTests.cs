@@ -82,7 +82,9 @@ namespace Tests
             MonitoredCamera idle = Camera(Writable);
             MonitoredCamera monitoring = Camera(Writable);
             MonitoredCamera notCapturing = Camera(Writable, capturing: false);
+            MonitoredCamera recording = Camera(Writable);
             monitoring.StartMonitoring();
+            recording.StartRecording();
             using (var boxes = new MessageBoxes("No", "Yes"))
             {
                 CameraAdapterBase.NotifyRecordingIssues(cameras);
@@ -97,6 +99,7 @@ namespace Tests
             Assert.Equal(MonitoringState.Stopped, monitoring.MonitoringStatus);
             Assert.Equal(RecordingState.Started, monitoring.RecordingStatus);
             Assert.Equal(RecordingState.Stopped, notCapturing.RecordingStatus);
+            Assert.Equal(RecordingState.Started, recording.RecordingStatus);
         }
 
         [Fact]

@@ -48,6 +48,23 @@ namespace Tests
             Assert.False(settings.AuthenticationRequired);
         }
 
+        [Fact]
+        public void ADirectConnectionNeedsNoAddress()
+        {
+            var settings = Saved();
+            using (var form = new ProxySettingsForm(settings))
+            {
+                form.Show();
+                var editor = Ui.Find<DSProxySetting>(form, "proxySettings");
+                editor.SelectedProxy = DSProxySetting.ProxyType.Direct;
+                editor.Address = string.Empty;
+                Ui.Find<Button>(form, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal(ProxyProtocol.None, settings.ProxyProtocol);
+            Assert.Equal(string.Empty, settings.Host);
+        }
+
         [Theory]
         [InlineData("not a host!", 1080, "cam", DSProxySetting.ControlType.address)]
         [InlineData("10.0.0.9", 70000, "cam", DSProxySetting.ControlType.port)]

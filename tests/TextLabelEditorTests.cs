@@ -55,6 +55,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ARelativeLocationAndLineBreaksSurviveTheRoundTrip()
+        {
+            var settings = new TextLabelSettings { RtfString = Rtf(@"Porch\par Gate"), Location = FrameCorner.Relative };
+            using (var form = Open(settings))
+            {
+                var position = Ui.Find<ComboBox>(form, "qbySivDcvu");
+                Assert.Equal(@"Porch\line Gate", Ui.Find<AlphaBlendTextBox>(form, "testRichTextBox").Text);
+                Assert.Equal(6, position.SelectedIndex);
+                Assert.Equal("Custom location", position.SelectedItem);
+                Ui.Find<Button>(form, "btnOK").PerformClick();
+            }
+            Assert.Equal(FrameCorner.Relative, settings.Location);
+        }
+
+        [Fact]
         public void OkWritesTheEditsBack()
         {
             var settings = new TextLabelSettings();
