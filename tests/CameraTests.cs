@@ -19,7 +19,7 @@ namespace Tests
         private const string FolderMessage = "2418: 12940";
         private const string RecordingSetupMessage = "2418: 12984";
         private const string MonitoringSetupMessage = "2418: 13034";
-        private const string UpgradeMessage = "WebCam Monitor: This feature is available in the Pro edition only.";
+        private const string UpgradeMessage = "WebCamMonitor: This feature is available in the Pro edition only.";
         private readonly string root = Path.Combine(Path.GetTempPath(), "wcm-tests-" + Guid.NewGuid().ToString("N"));
         private readonly List<MonitoredCamera> cameras = new List<MonitoredCamera>();
 

@@ -78,7 +78,7 @@ namespace AppRuntime
     public class MediaFileSettings
     {
         public string RecordingFolderPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "WebCam Monitor");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "WebCamMonitor");
     }
 
     public class EmailSettings
