@@ -37,7 +37,6 @@ namespace AppRuntime
         }
 
         /// <summary>Writes the settings back to the settings file.</summary>
-        /// <summary>Writes the settings back to the settings file.</summary>
         internal void Save()
         {
             using (var stream = File.Create(SettingsPath))
