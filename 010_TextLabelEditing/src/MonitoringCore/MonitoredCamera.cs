@@ -63,7 +63,7 @@ namespace MonitoringCore
 
         internal bool IsRecordingConfigured(string actionText, bool prompt)
         {
-            return DirectoryUtils.IsValidPath(Settings.RecordingFolder);
+            return IsActionConfigured(CameraAction.RecordVideo, prompt);
         }
 
         internal bool IsEmailConfigured(bool prompt)
@@ -79,7 +79,7 @@ namespace MonitoringCore
 
         internal bool IsRecordingLicensed(bool prompt)
         {
-            return ProductLicense.IsLicensed;
+            return IsActionLicensed(CameraAction.RecordVideo, prompt);
         }
 
         internal void ActivateRecording()
