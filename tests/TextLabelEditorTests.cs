@@ -61,24 +61,26 @@ namespace Tests
             using (var form = Open(settings))
             {
                 var position = Ui.Find<ComboBox>(form, "qbySivDcvu");
-                Assert.Equal(@"Porch\line Gate", Ui.Find<AlphaBlendTextBox>(form, "testRichTextBox").Text);
+                Assert.Equal("Porch\r\nGate", Ui.Find<AlphaBlendTextBox>(form, "testRichTextBox").Text);
                 Assert.Equal(6, position.SelectedIndex);
                 Assert.Equal("Custom location", position.SelectedItem);
                 Ui.Find<Button>(form, "btnOK").PerformClick();
             }
             Assert.Equal(FrameCorner.Relative, settings.Location);
+            Assert.Matches(@"Porch\s*\\par\s*Gate", settings.RtfString);
         }
 
         [Fact]
         public void OkWritesTheEditsBack()
         {
-            var settings = new TextLabelSettings();
+            var settings = new TextLabelSettings { AlphaValue = 51 };
             using (var form = Open(settings, "Garage"))
             {
                 var toolbar = Ui.Find<FormattingToolbar>(form, "toolStrip1");
                 Ui.Find<ComboBox>(form, "qbySivDcvu").SelectedIndex = 4;
                 Pick(toolbar, "fontColorButton", "Red");
                 Pick(toolbar, "backgroundColorButton", "Blue");
+                Assert.Equal(51, Ui.Find<AlphaBlendTextBox>(form, "testRichTextBox").BackAlpha);
                 ((ToolStripComboBox)toolbar.Items["transparencyComboBox"]).SelectedItem = "50";
                 Ui.Find<Button>(form, "btnOK").PerformClick();
             }
@@ -86,7 +88,7 @@ namespace Tests
             Assert.Equal(FrameCorner.BottomRight, settings.Location);
             Assert.Equal(Color.Red, settings.ForeColor);
             Assert.Equal(Color.Blue.ToArgb(), settings.BackColor.ToArgb());
-            Assert.Equal(205, settings.AlphaValue);
+            Assert.Equal(128, settings.AlphaValue);
         }
 
         [Fact]

@@ -62,8 +62,7 @@ namespace TextLabelEditing
             formattingToolbar.FontColor = labelSettings.ForeColor;
             formattingToolbar.FontBackgroundColor = labelSettings.BackColor;
             // Maps alpha 0..255 to the toolbar's 0..100 transparency scale, inverted: alpha 255
-            // gives 0, alpha 0 gives 100, alpha 128 gives about 50. SetBackAlpha applies 255 minus
-            // the toolbar value, so the two scales differ on the way back.
+            // gives 0, alpha 0 gives 100, alpha 128 gives about 50. SetBackAlpha maps it back.
             formattingToolbar.TransparencyValue = Convert.ToInt32((255 - labelSettings.AlphaValue) / 2.55);
             previewTextBox.ForeColor = labelSettings.ForeColor;
             previewTextBox.BackColor = labelSettings.BackColor;
@@ -80,8 +79,8 @@ namespace TextLabelEditing
             {
                 richTextBox.Rtf = rtf;
                 previewTextBox.Font = richTextBox.SelectionFont;
-                // RichTextBox.Text returns bare '\n' separators; they are turned into RTF "\line "
-                // markers before being shown in the preview.
+                // RichTextBox.Text returns bare '\n' separators; they are turned into
+                // "\r\n" line breaks before being shown in the preview.
                 previewTextBox.Text = ConvertLineBreaks(richTextBox.Text);
             }
             // Empty text falls back to size 10; otherwise the RTF size is rounded to a whole
@@ -112,17 +111,16 @@ namespace TextLabelEditing
                 return string.Empty;
             }
             // Splitting always yields at least one element, so the last line can be removed
-            // safely; text with no '\n' comes back unchanged. For "a\nb" the result is "a\\line
-            // b".
+            // safely; text with no '\n' comes back unchanged. For "a\nb" the result is "a\r\nb".
             List<string> lines = new List<string>(text.Split('\n'));
             var lastLineText = lines[lines.Count - 1];
             lines.RemoveAt(lines.Count - 1);
             string result = string.Empty;
             for (int i = 0; i < lines.Count; i++)
             {
-                // Every line except the last gets a trailing "\line " marker, so no marker follows
-                // the final line.
-                result += string.Format(CultureInfo.InvariantCulture, "{0}\\line ", lines[i]);
+                // Every line except the last gets a trailing line break, so none follows the final
+                // line.
+                result += string.Format(CultureInfo.InvariantCulture, "{0}\r\n", lines[i]);
             }
             result += lastLineText;
             return result;
@@ -199,9 +197,8 @@ namespace TextLabelEditing
         {
             try
             {
-                // When disabling, XOR removes the style bit. This assumes the bit is currently
-                // set; if it is not, XOR adds it instead.
-                using (Font font = new Font(previewTextBox.Font.Name, previewTextBox.Font.Size, enable ? previewTextBox.Font.Style | style : previewTextBox.Font.Style ^ style))
+                // When disabling, the style bit is cleared whether or not it is set.
+                using (Font font = new Font(previewTextBox.Font.Name, previewTextBox.Font.Size, enable ? previewTextBox.Font.Style | style : previewTextBox.Font.Style & ~style))
                 {
                     // The font created in the using block is disposed on exit, so the control is
                     // given a clone rather than that instance.
@@ -329,9 +326,9 @@ namespace TextLabelEditing
             if (e.SelectedColor.IsEmpty)
             {
                 previewTextBox.BackColor = Color.Transparent;
-                // An empty background colour is shown as transparent with alpha 1 (255 - 254),
-                // regardless of the transparency slider.
-                SetBackAlpha(254);
+                // An empty background colour is shown as transparent with alpha 1, regardless of
+                // the transparency slider.
+                previewTextBox.BackAlpha = 1;
                 return;
             }
             previewTextBox.BackColor = e.SelectedColor;
@@ -340,7 +337,7 @@ namespace TextLabelEditing
 
         private void SetBackAlpha(int transparency)
         {
-            previewTextBox.BackAlpha = 255 - transparency;
+            previewTextBox.BackAlpha = 255 - Convert.ToInt32(transparency * 2.55);
         }
 
         private void OnFontColorChanged(object sender, SelectedColorChangedEventArgs e)
@@ -363,6 +360,7 @@ namespace TextLabelEditing
                     return;
                 }
                 previewTextBox.Font = new Font(availableFont.Name, previewTextBox.Font.Size, availableFont.Style);
+                availableFont.Dispose();
             }
         }
 
@@ -397,8 +395,8 @@ namespace TextLabelEditing
                 return;
             }
             SetBackAlpha(e.SelectedTransparencyValue);
-            // The note is shown for transparency values below 153.
-            transparencyNoteLabel.Visible = e.SelectedTransparencyValue < 153;
+            // The note is shown for transparency values below 60.
+            transparencyNoteLabel.Visible = e.SelectedTransparencyValue < 60;
         }
 
         private bool IsBackgroundEmpty()
