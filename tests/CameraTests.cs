@@ -187,6 +187,8 @@ namespace Tests
             adapter.CaptureStarted += (sender, e) => senders.Add(sender);
             adapter.RecordingStarted += (sender, e) => senders.Add(sender);
             adapter.TakePhotoFailed += (sender, e) => senders.Add(sender);
+            EventHandler listener = (sender, e) => senders.Add(sender);
+            adapter.ClientInformationChanged += listener;
 
             adapter.TakePhoto();
             adapter.StartCapture();
@@ -195,6 +197,7 @@ namespace Tests
             Assert.Equal(new object[] { adapter, adapter, adapter }, senders);
 
             adapter.Dispose();
+            adapter.ClientInformationChanged -= listener;
             Assert.Equal(CaptureState.Stopped, device.CaptureStatus);
             device.TakePhoto();
             device.StartCapture();

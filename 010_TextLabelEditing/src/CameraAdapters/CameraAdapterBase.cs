@@ -351,6 +351,9 @@ namespace CameraAdapters {
 
 			wrappedCamera.AudioPlaybackStopped -=
 				OnCameraAudioPlaybackStopped;
+
+			wrappedCamera.ClientInformationChanged -=
+				OnCameraClientInformationChanged;
 		}
 
 
@@ -2014,8 +2017,9 @@ namespace CameraAdapters {
 					// Delegate removal yields null once the last handler is gone, and only then is
 					// the camera subscription dropped. Removing a handler that was never added
 					// leaves the list unchanged, so the camera subscription stays.
-					// UnsubscribeFromCameraEvents does not touch this subscription.
-					if (clientInformationChangedHandler == null)
+					// UnsubscribeFromCameraEvents drops this subscription on Dispose, so after
+					// Dispose there is none left to drop.
+					if (clientInformationChangedHandler == null && !disposed)
 					{
 						wrappedCamera.ClientInformationChanged -=
 							OnCameraClientInformationChanged;
@@ -2388,45 +2392,50 @@ namespace CameraAdapters {
 		{
 			// These capture events are field-like and have no lock object of their own. Raising
 			// them therefore never blocks a subscriber that is adding or removing a handler.
-			if (StartingCapture != null)
+			EventHandler handler = StartingCapture;
+			if (handler != null)
 			{
-				StartingCapture(this, e);
+				handler(this, e);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCaptureStartedEvent(CaptureStartedEventArgs e)
 		{
-			if (CaptureStarted != null)
+			EventHandler<CaptureStartedEventArgs> handler = CaptureStarted;
+			if (handler != null)
 			{
-				CaptureStarted(this, e);
+				handler(this, e);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCaptureStoppedEvent(CaptureStoppedEventArgs e)
 		{
-			if (CaptureStopped != null)
+			EventHandler<CaptureStoppedEventArgs> handler = CaptureStopped;
+			if (handler != null)
 			{
-				CaptureStopped(this, e);
+				handler(this, e);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCaptureFailedEvent(CaptureFailedEventArgs e)
 		{
-			if (CaptureFailed != null)
+			EventHandler<CaptureFailedEventArgs> handler = CaptureFailed;
+			if (handler != null)
 			{
-				CaptureFailed(this, e);
+				handler(this, e);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCurrentVideoResolutionChangedEvent(EventArgs e)
 		{
-			if (CurrentVideoResolutionChanged != null)
+			EventHandler handler = CurrentVideoResolutionChanged;
+			if (handler != null)
 			{
-				CurrentVideoResolutionChanged(this, e);
+				handler(this, e);
 			}
 		}
 
