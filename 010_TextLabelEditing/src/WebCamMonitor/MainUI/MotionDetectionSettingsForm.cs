@@ -143,7 +143,8 @@ namespace WebCamMonitor.MainUI
 			{
 				// The same lock is held by Form_FormClosing while it releases resources. A queued
 				// update therefore cannot run detection while the detector is being disposed. A
-				// callback that runs after closing finds _motionDetector null and returns 0.
+				// callback that runs after closing finds _motionDetector null, disposes the frame
+				// and returns 0.
 				Monitor.Enter(lockObject = _syncRoot, ref lockTaken);
 				motionComparisonControl.MotionLevel = DetectMotionLevel(frame);
 				// The "motion detected" label shows only when the level is strictly above the
@@ -349,15 +350,13 @@ namespace WebCamMonitor.MainUI
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void picSample2_MouseHover(object sender, EventArgs e)
 		{
-			// Hovering one info icon shows its sample image anchored at the other icon. The two
-			// handlers cross over.
-			ShowImageToolTip(Properties.Resources.SampleImage1, picSample1);
+			ShowImageToolTip(Properties.Resources.SampleImage2, picSample2);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void picSample1_MouseHover(object sender, EventArgs e)
 		{
-			ShowImageToolTip(Properties.Resources.SampleImage2, picSample2);
+			ShowImageToolTip(Properties.Resources.SampleImage1, picSample1);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -648,6 +647,7 @@ namespace WebCamMonitor.MainUI
 		{
 			if (_motionDetector == null)
 			{
+				DisposeAndClear<Image>(ref frame);
 				return 0;
 			}
 			if (frame == null)
