@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CameraAdapters {
@@ -36,8 +35,8 @@ namespace CameraAdapters {
 		/// and UnsubscribeFromCameraEvents will detach from whichever camera is stored at that
 		/// time.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)] protected Cameras.Gdip.IGdipCamera GetWrappedCamera() { return wrappedCamera; }
-		[MethodImpl(MethodImplOptions.NoInlining)] protected void SetWrappedCamera(Cameras.Gdip.IGdipCamera camera) { wrappedCamera = camera; }
+		protected Cameras.Gdip.IGdipCamera GetWrappedCamera() { return wrappedCamera; }
+		protected void SetWrappedCamera(Cameras.Gdip.IGdipCamera camera) { wrappedCamera = camera; }
 
 		public bool IsConnectingFirstTime
 		{
@@ -55,7 +54,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected CameraAdapterBase(IGdipCamera camera)
 		{
 			// Every lock object is created before the camera is stored and subscribed to. The
@@ -107,7 +105,6 @@ namespace CameraAdapters {
 			SubscribeToCameraEvents();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SubscribeToCameraEvents()
 		{
 			wrappedCamera.StartingCapture +=
@@ -234,43 +231,36 @@ namespace CameraAdapters {
 				OnCameraAudioPlaybackStopped;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioPlaybackStopped(object sender, EventArgs e)
 		{
 			this.RaiseAudioPlaybackStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioPlaybackStarted(object sender, EventArgs e)
 		{
 			this.RaiseAudioPlaybackStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioCapturingStopped(object sender, EventArgs e)
 		{
 			this.RaiseAudioCapturingStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioCapturingStarted(object sender, EventArgs e)
 		{
 			this.RaiseAudioCapturingStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioCaptureFailed(object sender, AudioCapturingFailedEventArgs e)
 		{
 			this.RaiseAudioCapturingFailedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioPlaybackFailed(object sender, PlaybackFailedEventArgs e)
 		{
 			this.RaiseAudioPlaybackFailedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UnsubscribeFromCameraEvents()
 		{
 			// This must mirror SubscribeToCameraEvents handler for handler. Any handler left
@@ -441,99 +431,83 @@ namespace CameraAdapters {
 		}
 
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void ApplySettings(Cameras.Settings.ICameraSettings settings)
 		{
 			wrappedCamera.ApplySettings(settings);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StartCapture()
 		{
 			wrappedCamera.StartCapture();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StopCapture()
 		{
 			wrappedCamera.StopCapture();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void TakePhoto()
 		{
 			wrappedCamera.TakePhoto();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StartRecording()
 		{
 			wrappedCamera.StartRecording();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StopRecording()
 		{
 			wrappedCamera.StopRecording();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StartMonitoring()
 		{
 			wrappedCamera.StartMonitoring();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StopMonitoring()
 		{
 			wrappedCamera.StopMonitoring();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StartBroadcasting(
 			Cameras.ReasonForStartingBroadcasting reason)
 		{
 			wrappedCamera.StartBroadcasting(reason);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StopBroadcasting(
 			Cameras.ReasonForStoppingBroadcasting reason)
 		{
 			wrappedCamera.StopBroadcasting(reason);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void StopAudioAlarmAction()
 		{
 			wrappedCamera.StopAudioAlarmAction();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StartAudioPlayback()
 		{
 			wrappedCamera.StartAudioPlayback();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StopAudioPlayback()
 		{
 			wrappedCamera.StopAudioPlayback();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StartAudioCapture()
 		{
 			wrappedCamera.StartAudioCapture();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void StopAudioCapture()
 		{
 			wrappedCamera.StopAudioCapture();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Dispose()
 		{
 			ReleaseResources(true);
@@ -542,7 +516,6 @@ namespace CameraAdapters {
 			GC.SuppressFinalize(this);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReleaseResources(bool disposing)
 		{
 			// This guard makes Dispose idempotent. A second call, or the finalizer running after
@@ -565,7 +538,6 @@ namespace CameraAdapters {
 			disposed = true;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		~CameraAdapterBase()
 		{
 			ReleaseResources(false);
@@ -596,38 +568,32 @@ namespace CameraAdapters {
 			get { return wrappedCamera.SupportsReset; }
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Pan(PanDirection direction)
 		{
 			wrappedCamera.Pan(direction);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Tilt(TiltDirection direction)
 		{
 			wrappedCamera.Tilt(direction);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void StopPanTiltAction()
 		{
 			wrappedCamera.StopPanTiltAction();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Zoom(ZoomDirection direction)
 		{
 			wrappedCamera.Zoom(direction);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Reset()
 		{
 			wrappedCamera.Reset();
 		}
 		#endregion
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void StopBroadcastingCameras(IEnumerable<ICamera> cameras)
 		{
 			// When activation cannot be processed, nothing is resumed and no message is shown.
@@ -649,7 +615,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void NotifyRecordingIssues(IEnumerable<ICamera> cameras)
 		{
 			if (!MonitoredCamera.CanProcessActivation())
@@ -831,7 +796,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void NotifyMonitoringIssues(IEnumerable<ICamera> cameras)
 		{
 			if (!MonitoredCamera.CanProcessActivation())
@@ -1067,25 +1031,21 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IFrameStream CreateRawFrameStream()
 		{
 			return wrappedCamera.CreateRawFrameStream();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IFrameStream CreateProcessedFrameStream()
 		{
 			return wrappedCamera.CreateProcessedFrameStream();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IFrameStream CreatePreviewFrameStream()
 		{
 			return wrappedCamera.CreatePreviewFrameStream();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public IEnumerable<BroadcastViewerInfo> GetBroadcastViewers()
 		{
 			return wrappedCamera.GetBroadcastViewers();
@@ -1205,7 +1165,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaisePhotoTakenEvent(PhotoTakenEventArgs e)
 		{
 			// Handlers run while the event's lock is held. Another thread that adds or removes a
@@ -1220,7 +1179,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseTakePhotoActionCompletedEvent(
 			TakePhotoActionCompletedEventArgs e)
 		{
@@ -1233,7 +1191,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseTakePhotoActionStoppedEvent(
 			TakePhotoActionStoppedEventArgs e)
 		{
@@ -1246,7 +1203,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseTakePhotoActionStartedEvent(
 			TakePhotoActionStartedEventArgs e)
 		{
@@ -1259,7 +1215,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseTakePhotoFailedEvent(
 			TakePhotoFailedEventArgs e)
 		{
@@ -1293,7 +1248,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseMonitoringStartedEvent(
 			MonitoringStartedEventArgs e)
 		{
@@ -1327,7 +1281,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseMonitoringStoppedEvent(
 			MonitoringStoppedEventArgs e)
 		{
@@ -1361,7 +1314,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseMotionDetectedEvent(MotionDetectedEventArgs e)
 		{
 			lock (motionDetectedLock)
@@ -1438,7 +1390,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseLaunchProgramFailedEvent(
 			LaunchProgramFailedEventArgs e)
 		{
@@ -1451,7 +1402,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseLaunchProgramStartedEvent(EventArgs e)
 		{
 			lock (launchProgramStartedLock)
@@ -1463,7 +1413,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseStartingLaunchProgramEvent(
 			StartingLaunchProgramEventArgs e)
 		{
@@ -1586,7 +1535,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseStartingEmailNotificationEvent(
 			StartingEmailNotificationEventArgs e)
 		{
@@ -1599,7 +1547,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseEmailNotificationStartedEvent(
 			EmailNotificationStartedEventArgs e)
 		{
@@ -1612,7 +1559,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseEmailNotificationStoppedEvent(
 			EmailNotificationStoppedEventArgs e)
 		{
@@ -1625,7 +1571,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseEmailNotificationSentEvent(
 			EmailNotificationSentEventArgs e)
 		{
@@ -1638,7 +1583,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseEmailNotificationFailedEvent(
 			EmailNotificationFailedEventArgs e)
 		{
@@ -1737,7 +1681,6 @@ namespace CameraAdapters {
 		}
 
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioAlarmStartedEvent(EventArgs e)
 		{
 			lock (audioAlarmStartedLock)
@@ -1749,7 +1692,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioAlarmCompletedEvent(EventArgs e)
 		{
 			lock (audioAlarmCompletedLock)
@@ -1761,7 +1703,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioAlarmFailedEvent(
 			AudioAlarmFailedEventArgs e)
 		{
@@ -1774,7 +1715,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioAlarmStoppedEvent(EventArgs e)
 		{
 			lock (audioAlarmStoppedLock)
@@ -1870,28 +1810,24 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseRecordingStartedEvent(RecordingStartedEventArgs e)
 		{
 			lock (recordingStartedLock)
 			{ if (recordingStartedHandler != null) { recordingStartedHandler(this, e); } }
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseRecordingStoppedEvent(RecordingStoppedEventArgs e)
 		{
 			lock (recordingStoppedLock)
 			{ if (recordingStoppedHandler != null) { recordingStoppedHandler(this, e); } }
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseRecordingCompletedEvent(RecordingCompletedEventArgs e)
 		{
 			lock (recordingCompletedLock)
 			{ if (recordingCompletedHandler != null) { recordingCompletedHandler(this, e); } }
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseRecordingFailedEvent(object sender, RecordingFailedEventArgs e)
 		{
 			// The sender argument is forwarded as given, not replaced with this.
@@ -2050,7 +1986,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseBroadcastingStartedEvent(
 			BroadcastingStartedEventArgs e)
 		{
@@ -2060,7 +1995,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseBroadcastingStoppedEvent(
 			BroadcastingStoppedEventArgs e)
 		{
@@ -2070,7 +2004,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseBroadcastingFailedEvent(
 			BroadcastingFailedEventArgs e)
 		{
@@ -2080,7 +2013,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseClientInformationChangedEvent(EventArgs e)
 		{
 			lock (clientInformationChangedLock)
@@ -2089,7 +2021,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseBroadcastingPortSwitchedEvent(
 			BroadcastingPortSwitchedEventArgs e)
 		{
@@ -2099,7 +2030,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseBroadcastingIPAddressChangedEvent(
 			BroadcastingIPAddressChangedEventArgs e)
 		{
@@ -2124,61 +2054,51 @@ namespace CameraAdapters {
 		public event EventHandler<NewAudioSampleArrivedEventArgs>
 			NewAudioSampleArrived;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraStartingCapture(object sender, EventArgs e)
 		{
 			RaiseStartingCaptureEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraCaptureStarted(object sender, CaptureStartedEventArgs e)
 		{
 			RaiseCaptureStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraCaptureStopped(object sender, CaptureStoppedEventArgs e)
 		{
 			RaiseCaptureStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraCaptureFailed(object sender, CaptureFailedEventArgs e)
 		{
 			RaiseCaptureFailedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraCurrentVideoResolutionChanged(object sender, EventArgs e)
 		{
 			RaiseCurrentVideoResolutionChangedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraEncounteredLowDiscSpace(object sender, EncounteredLowDiscSpaceEventArgs e)
 		{
 			RaiseEncounteredLowDiscSpaceEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraPhotoTaken(object sender, PhotoTakenEventArgs e)
 		{
 			RaisePhotoTakenEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraRecordingStarted(object sender, RecordingStartedEventArgs e)
 		{
 			RaiseRecordingStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraRecordingStopped(object sender, RecordingStoppedEventArgs e)
 		{
 			RaiseRecordingStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraRecordingFailed(object sender, RecordingFailedEventArgs e)
 		{
 			// This passes the adapter as sender explicitly. RaiseRecordingFailedEvent, unlike the
@@ -2187,157 +2107,131 @@ namespace CameraAdapters {
 			RaiseRecordingFailedEvent(this, e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraRecordingCompleted(object sender, RecordingCompletedEventArgs e)
 		{
 			RaiseRecordingCompletedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraMonitoringStarted(object sender, MonitoringStartedEventArgs e)
 		{
 			RaiseMonitoringStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraMotionDetected(object sender, MotionDetectedEventArgs e)
 		{
 			RaiseMotionDetectedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraMonitoringStopped(object sender, MonitoringStoppedEventArgs e)
 		{
 			RaiseMonitoringStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraBroadcastingStarted(object sender, BroadcastingStartedEventArgs e)
 		{
 			RaiseBroadcastingStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraBroadcastingStopped(object sender, BroadcastingStoppedEventArgs e)
 		{
 			RaiseBroadcastingStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraBroadcastingFailed(object sender, BroadcastingFailedEventArgs e)
 		{
 			RaiseBroadcastingFailedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraBroadcastingPortSwitched(object sender, BroadcastingPortSwitchedEventArgs e)
 		{
 			RaiseBroadcastingPortSwitchedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraBroadcastingIPAddressChanged(object sender, BroadcastingIPAddressChangedEventArgs e)
 		{
 			RaiseBroadcastingIPAddressChangedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraClientInformationChanged(object sender, EventArgs e)
 		{
 			RaiseClientInformationChangedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraTakePhotoActionStarted(object sender, TakePhotoActionStartedEventArgs e)
 		{
 			RaiseTakePhotoActionStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraTakePhotoActionCompleted(object sender, TakePhotoActionCompletedEventArgs e)
 		{
 			RaiseTakePhotoActionCompletedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraTakePhotoActionStopped(object sender, TakePhotoActionStoppedEventArgs e)
 		{
 			RaiseTakePhotoActionStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraTakePhotoFailed(object sender, TakePhotoFailedEventArgs e)
 		{
 			RaiseTakePhotoFailedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraStartingEmailNotification(object sender, StartingEmailNotificationEventArgs e)
 		{
 			RaiseStartingEmailNotificationEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraEmailNotificationStarted(object sender, EmailNotificationStartedEventArgs e)
 		{
 			RaiseEmailNotificationStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraEmailNotificationSent(object sender, EmailNotificationSentEventArgs e)
 		{
 			RaiseEmailNotificationSentEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraEmailNotificationStopped(object sender, EmailNotificationStoppedEventArgs e)
 		{
 			RaiseEmailNotificationStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraEmailNotificationFailed(object sender, EmailNotificationFailedEventArgs e)
 		{
 			RaiseEmailNotificationFailedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioAlarmStarted(object sender, EventArgs e)
 		{
 			RaiseAudioAlarmStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioAlarmCompleted(object sender, EventArgs e)
 		{
 			RaiseAudioAlarmCompletedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioAlarmStopped(object sender, EventArgs e)
 		{
 			RaiseAudioAlarmStoppedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraAudioAlarmFailed(object sender, AudioAlarmFailedEventArgs e)
 		{
 			RaiseAudioAlarmFailedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraLaunchProgramStarted(object sender, EventArgs e)
 		{
 			RaiseLaunchProgramStartedEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraStartingLaunchProgram(object sender, StartingLaunchProgramEventArgs e)
 		{
 			RaiseStartingLaunchProgramEvent(e);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnCameraLaunchProgramFailed(object sender, LaunchProgramFailedEventArgs e)
 		{
 			RaiseLaunchProgramFailedEvent(e);
@@ -2350,7 +2244,6 @@ namespace CameraAdapters {
 		/// The log handler is exposed through add and remove methods rather than an event. The
 		/// rules are the same as for the events, with the same lock on add, remove and raise.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddWriteEventLogHandler(EventHandler<WriteEventLogEventArgs> handler)
 		{
 			lock (writeEventLogLock)
@@ -2359,7 +2252,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveWriteEventLogHandler(EventHandler<WriteEventLogEventArgs> handler)
 		{
 			lock (writeEventLogLock)
@@ -2368,7 +2260,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseWriteLogEntryEvent(
 			WriteEventLogEventArgs e)
 		{
@@ -2387,7 +2278,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseStartingCaptureEvent(EventArgs e)
 		{
 			// These capture events are field-like and have no lock object of their own. Raising
@@ -2399,7 +2289,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCaptureStartedEvent(CaptureStartedEventArgs e)
 		{
 			EventHandler<CaptureStartedEventArgs> handler = CaptureStarted;
@@ -2409,7 +2298,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCaptureStoppedEvent(CaptureStoppedEventArgs e)
 		{
 			EventHandler<CaptureStoppedEventArgs> handler = CaptureStopped;
@@ -2419,7 +2307,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCaptureFailedEvent(CaptureFailedEventArgs e)
 		{
 			EventHandler<CaptureFailedEventArgs> handler = CaptureFailed;
@@ -2429,7 +2316,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseCurrentVideoResolutionChangedEvent(EventArgs e)
 		{
 			EventHandler handler = CurrentVideoResolutionChanged;
@@ -2439,7 +2325,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseEncounteredLowDiscSpaceEvent(EncounteredLowDiscSpaceEventArgs e)
 		{
 			lock (lowDiscSpaceLock)
@@ -2578,7 +2463,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioCapturingStartedEvent(EventArgs e)
 		{
 			lock (audioCapturingStartedLock)
@@ -2590,7 +2474,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioPlaybackStartedEvent(EventArgs e)
 		{
 			lock (audioPlaybackStartedLock)
@@ -2602,7 +2485,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioPlaybackStoppedEvent(EventArgs e)
 		{
 			lock (audioPlaybackStoppedLock)
@@ -2614,7 +2496,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioCapturingStoppedEvent(EventArgs e)
 		{
 			lock (audioCapturingStoppedLock)
@@ -2626,7 +2507,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioPlaybackFailedEvent(
 			PlaybackFailedEventArgs e)
 		{
@@ -2639,7 +2519,6 @@ namespace CameraAdapters {
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void RaiseAudioCapturingFailedEvent(
 			AudioCapturingFailedEventArgs e)
 		{

@@ -3,7 +3,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Threading;
-using System.Runtime.CompilerServices;
 using System.IO.Compression;
 
 namespace MediaHost
@@ -26,7 +25,6 @@ namespace MediaHost
         /// Invoked when the source of a System.Windows.Interop.HwndSource exists or changes.
         /// </summary>
         /// <param name="e">Event data for the event</param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         protected override void OnSourceInitialized(EventArgs e)//support windows xp and windows 2003
         {
             //Software rendering for Windows XP and Windows Server 2003

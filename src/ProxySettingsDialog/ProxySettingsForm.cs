@@ -18,21 +18,16 @@ namespace ProxySettingsDialog
 		private System.Windows.Forms.Button btnCancel;
 		private DSUtilities.Controls.ProxySettings proxySetting;
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[System.Runtime.CompilerServices.SpecialName]
 		internal DSUtilities.Controls.ProxySettings Settings()
 		{
 			return proxySetting;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		[System.Runtime.CompilerServices.SpecialName]
 		private void SetSettings(DSUtilities.Controls.ProxySettings value)
 		{
 			proxySetting = value;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal ProxySettingsForm(DSUtilities.Controls.ProxySettings settings)
 		{
 			InitializeComponent();
@@ -40,7 +35,6 @@ namespace ProxySettingsDialog
 			LoadSettings(settings);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LoadSettings(DSUtilities.Controls.ProxySettings settings)
 		{
 			proxySettings.LoadComboBox();
@@ -55,7 +49,6 @@ namespace ProxySettingsDialog
 			proxySettings.Username = settings.UserName;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static DSUtilities.Controls.ProxyProtocol ToProxyProtocol(DSUtilities.Controls.DSProxySetting.ProxyType proxyType)
 		{
 			// Only the three types enabled in InitializeComponent are mapped; any other type
@@ -80,7 +73,6 @@ namespace ProxySettingsDialog
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static DSUtilities.Controls.DSProxySetting.ProxyType ToProxyType(DSUtilities.Controls.ProxyProtocol protocol)
 		{
 			switch (protocol)
@@ -103,7 +95,6 @@ namespace ProxySettingsDialog
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool ValidateInput()
 		{
 			//validate proxy related control
@@ -123,7 +114,6 @@ namespace ProxySettingsDialog
 			return true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ShowValidationError(DSUtilities.Controls.DSProxySetting.ControlType controlType)
 		{
 			switch (controlType)
@@ -154,7 +144,6 @@ namespace ProxySettingsDialog
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ShowHelp()
 		{
 			// The F1 key and the Help button both open the same help topic.
@@ -162,7 +151,6 @@ namespace ProxySettingsDialog
 		}
 
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			// RefreshControl runs before validation so the checks see the current control state.
@@ -185,19 +173,16 @@ namespace ProxySettingsDialog
 			this.DialogResult = DialogResult.OK;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
 			ShowHelp();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ProxySetting_HelpRequested(object sender, HelpEventArgs hlp)
 		{
 			ShowHelp();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))
@@ -207,7 +192,6 @@ namespace ProxySettingsDialog
 			base.Dispose(disposing);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProxySettingsForm));

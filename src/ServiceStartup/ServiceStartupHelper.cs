@@ -8,7 +8,6 @@ namespace ServiceStartup
 {
     internal static class ServiceStartupHelper
 	{
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static bool PromptAndStartService()
 		{
 			// Version major 6 or higher on the NT platform counts as Vista or later. There the
@@ -36,14 +35,12 @@ namespace ServiceStartup
 			return true;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static bool IsVistaOrLater()
 		{
 			OperatingSystem osInfo = Environment.OSVersion;
 			return osInfo.Platform == PlatformID.Win32NT && (osInfo.Version.Major >= 6);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void ShowStartManuallyMessage()
 		{
 			// The format string takes four arguments: the application name, a newline, the
@@ -55,7 +52,6 @@ namespace ServiceStartup
 				, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static DialogResult AskToStartService()
 		{
 			string msg = string.Format(System.Globalization.CultureInfo.InvariantCulture, MessageTexts.WS_NotStartedMsg(), MessageTexts.CommonApplicationName(), Environment.NewLine, MessageTexts.VSTARTTYPEMANUAL(), MessageTexts.Yes());
@@ -68,7 +64,6 @@ namespace ServiceStartup
 		/// Checks whether the WebCamMon service is stopped.
 		/// </summary>
 		/// <returns>true if the service is stopped.</returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static bool IsServiceStopped()
 		{
 			return new DsServiceController.ServiceController().IsStopped(DsServiceController.ServiceType.WebCamMonSvc);

@@ -59,7 +59,6 @@ namespace WebCamMonitor.MainUI
 
 		#region Constructors
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MotionDetectionSettingsForm(global::Cameras.ICamera camera, global::Cameras.Settings.ICameraSettings cameraSettings, global::Cameras.Settings.IMonitoringSettings monitoringSettings, global::Cameras.Settings.IRotationSettings rotationSettings)
         {
             _syncRoot = new object();
@@ -103,12 +102,10 @@ namespace WebCamMonitor.MainUI
 
         internal IMonitoringSettings MonitoringSettings
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return _editedSettings;
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private set
             {
                 _editedSettings = value;
@@ -117,7 +114,6 @@ namespace WebCamMonitor.MainUI
 
         private static int MemoryPressureAmount
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return 1073741824;
@@ -128,13 +124,11 @@ namespace WebCamMonitor.MainUI
 
 		#region Delegates and Events
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void MotionComparisonControl_ValueChanged(object sender, global::WpfUserControls.TrackerValueChangedEventArgs e)
 		{
 			SetMotionTrigger(e.NewValue);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void UpdateMotionLevel(Image frame)
 		{
 			var lockTaken = false;
@@ -159,7 +153,6 @@ namespace WebCamMonitor.MainUI
 				}
 			}
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SaveSettings()
 		{
 			// The trigger is truncated to an int, so a fractional tracker value such as 12.7 is
@@ -172,12 +165,10 @@ namespace WebCamMonitor.MainUI
 			// 0–2, so OK is reached with a valid index.
 			MonitoringSettings.MotionHighlightColor = IndexToColor(cmbHighlightColor.SelectedIndex);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ShowHelp()
 		{
 			DSUtilities.ProductServices.Instance.ShowHelpGuide(StringTable.Get(71586));
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void FillColorList()
 		{
 			cmbHighlightColor.Items.Clear();
@@ -185,19 +176,16 @@ namespace WebCamMonitor.MainUI
 			cmbHighlightColor.Items.Add(Color.Lime);
 			cmbHighlightColor.Items.Add(Color.Blue);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SubscribeCameraEvents()
 		{
 			_camera.CaptureFailed += Camera_CaptureFailed;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Camera_CaptureFailed(object sender, CaptureFailedEventArgs e)
 		{
 			// Capture failures may be raised off the UI thread, so the reset is queued on the WPF
 			// dispatcher.
 			motionComparisonControl.Dispatcher.BeginInvoke(new Action(ResetMotionLevel));
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void FrameStream_NewFrameArrived(object sender, NewFrameArrivedEventArgs2 e)
 		{
 			var frame = e.Frame;
@@ -214,13 +202,11 @@ namespace WebCamMonitor.MainUI
 
 		#region Methods
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static bool IsNull(global::Cameras.ICamera camera)
 		{
 			return camera == null;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializePreviewPanel()
 		{
 			previewPanel.MonitoringSettings = _monitoringSettings;
@@ -232,19 +218,16 @@ namespace WebCamMonitor.MainUI
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool IsRotationEnabled()
 		{
 			return _rotationSettings.EnableRotation;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool IsMaskAreaEnabled()
 		{
 			return _monitoringSettings.EnableMaskArea;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void LoadSettings(global::Cameras.Settings.IMonitoringSettings settings)
 		{
 			// The list must be filled before SelectedIndex is set below. Its order (Red, Lime,
@@ -263,7 +246,6 @@ namespace WebCamMonitor.MainUI
 			SetMotionTrigger(settings.MotionTrigger);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static Color IndexToColor(int index)
 		{
 			var selected = index;
@@ -280,13 +262,11 @@ namespace WebCamMonitor.MainUI
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static ICamera FindCamera(int cameraId)
 		{
 			return CameraRegistry.GetCameras().FirstOrDefault(camera => ((CameraSettingsDecor)camera.Settings).Id == cameraId);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Form_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			var lockTaken = false;
@@ -313,33 +293,28 @@ namespace WebCamMonitor.MainUI
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void UnsubscribeEvents()
 		{
 			_camera.CaptureFailed -= Camera_CaptureFailed;
 			motionComparisonControl.ValueChanged -= MotionComparisonControl_ValueChanged;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Form_HelpRequested(object sender, HelpEventArgs e)
 		{
 			ShowHelp();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			SaveSettings();
 			DialogResult = DialogResult.OK;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
 			ShowHelp();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void btnDefault_Click(object sender, EventArgs e)
 		{
 			// Defaults are only loaded into the controls. Nothing is written to the settings until
@@ -347,19 +322,16 @@ namespace WebCamMonitor.MainUI
 			LoadSettings(SettingsFactory.Instance.CreateMonitoringSettings());
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void picSample2_MouseHover(object sender, EventArgs e)
 		{
 			ShowImageToolTip(Properties.Resources.SampleImage2, picSample2);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void picSample1_MouseHover(object sender, EventArgs e)
 		{
 			ShowImageToolTip(Properties.Resources.SampleImage1, picSample1);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void picSample2_MouseLeave(object sender, EventArgs e)
 		{
 			if (_imageToolTip != null)
@@ -368,7 +340,6 @@ namespace WebCamMonitor.MainUI
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ShowImageToolTip(Image image, Control anchor)
 		{
 			// Only one image tooltip is open at a time. The previous one is closed before a new
@@ -381,7 +352,6 @@ namespace WebCamMonitor.MainUI
 			_imageToolTip.Show(this);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
@@ -391,7 +361,6 @@ namespace WebCamMonitor.MainUI
 			base.Dispose(disposing);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			components = new Container();
@@ -629,7 +598,6 @@ namespace WebCamMonitor.MainUI
 			ResumeLayout(false);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ResetMotionLevel()
 		{
 			motionComparisonControl.MotionLevel = 0;
@@ -642,7 +610,6 @@ namespace WebCamMonitor.MainUI
 			lblMotionDetected.Visible = false;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private double DetectMotionLevel(Image frame)
 		{
 			if (_motionDetector == null)
@@ -673,26 +640,21 @@ namespace WebCamMonitor.MainUI
 			return motionLevel;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void RemoveMemoryPressure()
 		{
 			GC.RemoveMemoryPressure(MemoryPressureAmount);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void AddMemoryPressure()
 		{
 			GC.AddMemoryPressure(MemoryPressureAmount);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void UpdateFrameDimension(Size frameSize)
 		{
 			_motionDetector.FrameDimension = frameSize;
 			_motionDetector.SetMaskCells(BuildMaskAreas());
 		}
-		[System.Runtime.CompilerServices.MethodImpl(
-			System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private List<MaskArea> BuildMaskAreas()
 		{
 			var maskAreas = new List<MaskArea>();
@@ -717,13 +679,11 @@ namespace WebCamMonitor.MainUI
 			return maskAreas;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void RotateFrame(ref Image frame)
 		{
 			_rotationFilter.ProcessFrame(ref frame, DateTime.Now);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReleaseResources()
 		{
 			// The stream is released first so that no new frames are queued against the filter and
@@ -735,7 +695,6 @@ namespace WebCamMonitor.MainUI
 			DisposeAndClear(ref previewPanel);
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ReleaseFrameStream()
 		{
 			if (_frameStream == null)
@@ -746,7 +705,6 @@ namespace WebCamMonitor.MainUI
 			_frameStream.Dispose();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static int ColorToIndex(Color color)
 		{
 			if (color.Equals(Color.Red))
@@ -762,13 +720,11 @@ namespace WebCamMonitor.MainUI
 			return color.Equals(Color.Blue) ? 2 : 0;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SetMotionTrigger(double motionTrigger)
 		{
 			_motionDetector.MotionTrigger = motionTrigger;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static void DisposeAndClear<T>(ref T item) where T : class, IDisposable
 		{
 			if (item == null)
