@@ -55,9 +55,8 @@ namespace ServiceStartup
 		private static DialogResult AskToStartService()
 		{
 			string msg = string.Format(System.Globalization.CultureInfo.InvariantCulture, MessageTexts.WS_NotStartedMsg(), MessageTexts.CommonApplicationName(), Environment.NewLine, MessageTexts.VSTARTTYPEMANUAL(), MessageTexts.Yes());
-			DialogResult result = MessageDisplay.AskYesNo(msg, MessageTexts.PleaseStartWebCamMonSvc()
+			return MessageDisplay.AskYesNo(msg, MessageTexts.PleaseStartWebCamMonSvc()
 				, MessageBoxIcon.Information);
-			return result;
 		}
 
 		/// <summary>

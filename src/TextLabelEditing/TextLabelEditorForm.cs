@@ -303,8 +303,8 @@ namespace TextLabelEditing
         private void OnPreviewTextChanged(object sender, EventArgs e)
         {
             var text = previewTextBox.Text;
-            // The count assumes a 100-character limit; it goes negative if the text is longer.
-            charactersRemainingLabel.Text = string.Format(CultureInfo.InvariantCulture, MessageTexts.TextLabelCharactersRemaining(), 100 - text.Length);
+            // The count is taken against MaxLength; it goes negative if code sets a longer text.
+            charactersRemainingLabel.Text = string.Format(CultureInfo.InvariantCulture, MessageTexts.TextLabelCharactersRemaining(), previewTextBox.MaxLength - text.Length);
             // OK is enabled only when the text has a non-whitespace character, so blank labels
             // cannot be saved.
             btnOK.Enabled = !string.IsNullOrWhiteSpace(text);

@@ -5,7 +5,6 @@ namespace WebCamMonitor.MainUI
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
-    using System.Threading;
     using System.Windows.Forms;
     using Cameras;
     using Cameras.Gdip;
@@ -131,26 +130,16 @@ namespace WebCamMonitor.MainUI
 
 		private void UpdateMotionLevel(Image frame)
 		{
-			var lockTaken = false;
-			object lockObject = default;
-			try
+			// The same lock is held by Form_FormClosing while it releases resources. A queued
+			// update therefore cannot run detection while the detector is being disposed. A
+			// callback that runs after closing finds _motionDetector null, disposes the frame
+			// and returns 0.
+			lock (_syncRoot)
 			{
-				// The same lock is held by Form_FormClosing while it releases resources. A queued
-				// update therefore cannot run detection while the detector is being disposed. A
-				// callback that runs after closing finds _motionDetector null, disposes the frame
-				// and returns 0.
-				Monitor.Enter(lockObject = _syncRoot, ref lockTaken);
 				motionComparisonControl.MotionLevel = DetectMotionLevel(frame);
 				// The "motion detected" label shows only when the level is strictly above the
 				// trigger. A level equal to the trigger does not show it.
 				lblMotionDetected.Visible = motionComparisonControl.MotionLevel > motionComparisonControl.Value;
-			}
-			finally
-			{
-				if (lockTaken)
-				{
-					Monitor.Exit(lockObject);
-				}
 			}
 		}
 		private void SaveSettings()
@@ -239,7 +228,7 @@ namespace WebCamMonitor.MainUI
 			var seconds = (decimal)settings.IntervalToSuppressMotionDetection.TotalSeconds;
 			// Stored intervals outside the 1–60 s range of the up-down control fall back to 5 s.
 			// Assigning them directly would throw. For example, 0.5 s or 120 s loads as 5.
-			nudSuppressInterval.Value = seconds > 60 || seconds < 1 ? 5 : seconds;
+			nudSuppressInterval.Value = seconds > nudSuppressInterval.Maximum || seconds < nudSuppressInterval.Minimum ? 5 : seconds;
 			chkHighlightMotionArea.Checked = settings.EnableMotionAreaHighlighting;
 			chkHighlightCameraBorder.Checked = settings.EnableCameraBorderHighlighting;
 			cmbHighlightColor.SelectedIndex = ColorToIndex(settings.MotionHighlightColor);
@@ -248,8 +237,7 @@ namespace WebCamMonitor.MainUI
 
 		private static Color IndexToColor(int index)
 		{
-			var selected = index;
-			switch (selected)
+			switch (index)
 			{
 				case 0:
 					return Color.Red;
@@ -269,13 +257,10 @@ namespace WebCamMonitor.MainUI
 
 		private void Form_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			var lockTaken = false;
-			object lockObject = default;
-			try
+			// Unsubscribing and releasing run under the same lock as UpdateMotionLevel, so the
+			// two never interleave.
+			lock (_syncRoot)
 			{
-				// Unsubscribing and releasing run under the same lock as UpdateMotionLevel, so the
-				// two never interleave.
-				Monitor.Enter(lockObject = _syncRoot, ref lockTaken);
 				// With no camera, no camera events were subscribed. The ValueChanged handler is
 				// then left attached, because UnsubscribeEvents is skipped.
 				if (_camera != null)
@@ -283,13 +268,6 @@ namespace WebCamMonitor.MainUI
 					UnsubscribeEvents();
 				}
 				ReleaseResources();
-			}
-			finally
-			{
-				if (lockTaken)
-				{
-					Monitor.Exit(lockObject);
-				}
 			}
 		}
 
@@ -614,7 +592,7 @@ namespace WebCamMonitor.MainUI
 		{
 			if (_motionDetector == null)
 			{
-				DisposeAndClear<Image>(ref frame);
+				DisposeAndClear(ref frame);
 				return 0;
 			}
 			if (frame == null)
@@ -635,7 +613,7 @@ namespace WebCamMonitor.MainUI
 			var motionLevel = _motionDetector.DetectMotion(frame).MotionLevel;
 			// The frame is disposed here, after detection. Callers must not touch the Image after
 			// passing it in. FrameStream_NewFrameArrived hands each frame to exactly one call.
-			DisposeAndClear<Image>(ref frame);
+			DisposeAndClear(ref frame);
 			RemoveMemoryPressure();
 			return motionLevel;
 		}
