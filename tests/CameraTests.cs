@@ -159,7 +159,7 @@ namespace Tests
             {
                 CameraAdapterBase.NotifyRecordingIssues(cameras);
                 CameraAdapterBase.NotifyMonitoringIssues(cameras);
-                CameraAdapterBase.StopBroadcastingCameras(cameras);
+                CameraAdapterBase.ResumeSuspendedBroadcasts(cameras);
                 Assert.Equal(3, boxes.Shown.Count);
                 Assert.All(boxes.Shown, shown => Assert.StartsWith("Please start the monitoring service: ", shown));
             }
@@ -173,7 +173,7 @@ namespace Tests
         {
             MonitoredCamera capturing = Camera(Writable, broadcasting: true);
             MonitoredCamera notCapturing = Camera(Writable, capturing: false, broadcasting: true);
-            CameraAdapterBase.StopBroadcastingCameras(cameras);
+            CameraAdapterBase.ResumeSuspendedBroadcasts(cameras);
             Assert.Equal(BroadcastingState.Started, capturing.BroadcastingStatus);
             Assert.Equal(BroadcastingState.Suspended, notCapturing.BroadcastingStatus);
         }

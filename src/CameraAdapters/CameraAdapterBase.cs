@@ -594,7 +594,7 @@ namespace CameraAdapters {
 		}
 		#endregion
 
-		internal static void StopBroadcastingCameras(IEnumerable<ICamera> cameras)
+		internal static void ResumeSuspendedBroadcasts(IEnumerable<ICamera> cameras)
 		{
 			// When activation cannot be processed, nothing is resumed and no message is shown.
 			if (!MonitoredCamera.CanProcessActivation())

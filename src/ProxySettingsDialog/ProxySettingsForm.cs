@@ -16,16 +16,16 @@ namespace ProxySettingsDialog
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnHelp;
 		private System.Windows.Forms.Button btnCancel;
-		private DSUtilities.Controls.ProxySettings proxySetting;
+		private DSUtilities.Controls.ProxySettings settings;
 
 		internal DSUtilities.Controls.ProxySettings Settings()
 		{
-			return proxySetting;
+			return settings;
 		}
 
 		private void SetSettings(DSUtilities.Controls.ProxySettings value)
 		{
-			proxySetting = value;
+			settings = value;
 		}
 
 		internal ProxySettingsForm(DSUtilities.Controls.ProxySettings settings)

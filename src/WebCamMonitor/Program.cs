@@ -25,7 +25,7 @@ namespace WebCamMonitor
             {
                 camera.StartCapture();
             }
-            CameraAdapterBase.StopBroadcastingCameras(cameras);
+            CameraAdapterBase.ResumeSuspendedBroadcasts(cameras);
             Application.Run(new MainForm());
             foreach (MonitoredCamera camera in cameras)
             {
