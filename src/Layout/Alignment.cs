@@ -1,10 +1,3 @@
-using System.Windows.Forms;
-using System.Windows.Controls;
-using System.Windows;
-using DSUtilities;
-using System.Media;
-using DsServiceController;
-
 namespace Layout
 {
 	enum Alignment

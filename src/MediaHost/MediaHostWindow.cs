@@ -1,9 +1,6 @@
 using System;
-using System.Timers;
 using System.Windows;
 using System.Windows.Interop;
-using System.Windows.Threading;
-using System.IO.Compression;
 
 namespace MediaHost
 {

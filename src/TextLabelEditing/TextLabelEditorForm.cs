@@ -7,7 +7,6 @@ namespace TextLabelEditing
     using System.Collections.Generic;
     using System.Drawing;
     using System.Globalization;
-    using System.Linq;
     using System.Windows.Forms;
     using Translations;
 

@@ -1,6 +1,5 @@
 // Stand-in for the proxy editor control of the product's shared UI library: proxy type, address,
 // port, authentication, user name and password, with an error provider that flags a field.
-using System;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;

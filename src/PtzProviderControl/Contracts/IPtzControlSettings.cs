@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 
-#pragma warning restore 1591
-
 namespace PtzProviderControl.Contracts
 {
     /// <summary>

@@ -1,7 +1,4 @@
-using PtzProviderControl;
 using System.Drawing;
-
-#pragma warning restore 1591
 
 namespace PtzProviderControl.Rendering
 {
