@@ -52,13 +52,13 @@ namespace WebCamMonitor.MainUI
         private ToolTip toolTip;
         private readonly IFrameStream _frameStream;
         private readonly Object _syncRoot;
-        private global::System.Windows.Forms.Integration.ElementHost elementHost;
-        private global::WpfUserControls.MotionComparisionControl motionComparisonControl;
+        private System.Windows.Forms.Integration.ElementHost elementHost;
+        private WpfUserControls.MotionComparisionControl motionComparisonControl;
 		#endregion Fields 
 
 		#region Constructors
 
-        public MotionDetectionSettingsForm(global::Cameras.ICamera camera, global::Cameras.Settings.ICameraSettings cameraSettings, global::Cameras.Settings.IMonitoringSettings monitoringSettings, global::Cameras.Settings.IRotationSettings rotationSettings)
+        public MotionDetectionSettingsForm(ICamera camera, ICameraSettings cameraSettings, IMonitoringSettings monitoringSettings, IRotationSettings rotationSettings)
         {
             _syncRoot = new object();
             InitializeComponent();
@@ -123,7 +123,7 @@ namespace WebCamMonitor.MainUI
 
 		#region Delegates and Events
 
-		private void MotionComparisonControl_ValueChanged(object sender, global::WpfUserControls.TrackerValueChangedEventArgs e)
+		private void MotionComparisonControl_ValueChanged(object sender, WpfUserControls.TrackerValueChangedEventArgs e)
 		{
 			SetMotionTrigger(e.NewValue);
 		}
@@ -191,7 +191,7 @@ namespace WebCamMonitor.MainUI
 
 		#region Methods
 
-		private static bool IsNull(global::Cameras.ICamera camera)
+		private static bool IsNull(ICamera camera)
 		{
 			return camera == null;
 		}
@@ -217,7 +217,7 @@ namespace WebCamMonitor.MainUI
 			return _monitoringSettings.EnableMaskArea;
 		}
 
-		private void LoadSettings(global::Cameras.Settings.IMonitoringSettings settings)
+		private void LoadSettings(IMonitoringSettings settings)
 		{
 			// The list must be filled before SelectedIndex is set below. Its order (Red, Lime,
 			// Blue) must match IndexToColor and ColorToIndex.
@@ -362,8 +362,8 @@ namespace WebCamMonitor.MainUI
 			previewPanel = new CameraPreviewPanel();
 			lblMotionDetected = new Label();
 			toolTip = new ToolTip(components);
-			this.elementHost = new global::System.Windows.Forms.Integration.ElementHost();
-			this.motionComparisonControl = new global::WpfUserControls.MotionComparisionControl();
+			this.elementHost = new System.Windows.Forms.Integration.ElementHost();
+			this.motionComparisonControl = new WpfUserControls.MotionComparisionControl();
 			cmbHighlightColor = new RalviTra.ColorComboBox();
 			nudSuppressInterval = new DSUtilities.Controls.DSNumericUpDown();
 			pnlCommandArea.SuspendLayout();
