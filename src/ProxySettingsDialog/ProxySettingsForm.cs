@@ -18,24 +18,24 @@ namespace ProxySettingsDialog
 		private System.Windows.Forms.Button btnCancel;
 		private DSUtilities.Controls.ProxySettings settings;
 
-		internal DSUtilities.Controls.ProxySettings Settings()
+		internal ProxySettings Settings()
 		{
 			return settings;
 		}
 
-		private void SetSettings(DSUtilities.Controls.ProxySettings value)
+		private void SetSettings(ProxySettings value)
 		{
 			settings = value;
 		}
 
-		internal ProxySettingsForm(DSUtilities.Controls.ProxySettings settings)
+		internal ProxySettingsForm(ProxySettings settings)
 		{
 			InitializeComponent();
 			SetSettings(settings);
 			LoadSettings(settings);
 		}
 
-		private void LoadSettings(DSUtilities.Controls.ProxySettings settings)
+		private void LoadSettings(ProxySettings settings)
 		{
 			proxySettings.LoadComboBox();
 			// LoadComboBox must run before SelectedProxy is set, otherwise the selection may have
@@ -49,23 +49,23 @@ namespace ProxySettingsDialog
 			proxySettings.Username = settings.UserName;
 		}
 
-		private static DSUtilities.Controls.ProxyProtocol ToProxyProtocol(DSUtilities.Controls.DSProxySetting.ProxyType proxyType)
+		private static ProxyProtocol ToProxyProtocol(DSProxySetting.ProxyType proxyType)
 		{
 			// Only the three types enabled in InitializeComponent are mapped; any other type
 			// throws rather than being saved.
 			switch (proxyType)
 			{
-				case DSUtilities.Controls.DSProxySetting.ProxyType.Direct:
+				case DSProxySetting.ProxyType.Direct:
 
-					return DSUtilities.Controls.ProxyProtocol.None;
+					return ProxyProtocol.None;
 
-				case DSUtilities.Controls.DSProxySetting.ProxyType.SocksV5:
+				case DSProxySetting.ProxyType.SocksV5:
 
-					return DSUtilities.Controls.ProxyProtocol.SocksV5;
+					return ProxyProtocol.SocksV5;
 
-				case DSUtilities.Controls.DSProxySetting.ProxyType.SocksV4:
+				case DSProxySetting.ProxyType.SocksV4:
 
-					return DSUtilities.Controls.ProxyProtocol.SocksV4;
+					return ProxyProtocol.SocksV4;
 
 				default:
 
@@ -73,21 +73,21 @@ namespace ProxySettingsDialog
 			}
 		}
 
-		private static DSUtilities.Controls.DSProxySetting.ProxyType ToProxyType(DSUtilities.Controls.ProxyProtocol protocol)
+		private static DSProxySetting.ProxyType ToProxyType(ProxyProtocol protocol)
 		{
 			switch (protocol)
 			{
-				case DSUtilities.Controls.ProxyProtocol.None:
+				case ProxyProtocol.None:
 
-					return DSUtilities.Controls.DSProxySetting.ProxyType.Direct;
+					return DSProxySetting.ProxyType.Direct;
 
-				case DSUtilities.Controls.ProxyProtocol.SocksV5:
+				case ProxyProtocol.SocksV5:
 
-					return DSUtilities.Controls.DSProxySetting.ProxyType.SocksV5;
+					return DSProxySetting.ProxyType.SocksV5;
 
-				case DSUtilities.Controls.ProxyProtocol.SocksV4:
+				case ProxyProtocol.SocksV4:
 
-					return DSUtilities.Controls.DSProxySetting.ProxyType.SocksV4;
+					return DSProxySetting.ProxyType.SocksV4;
 
 				default:
 
@@ -114,7 +114,7 @@ namespace ProxySettingsDialog
 			return true;
 		}
 
-		private void ShowValidationError(DSUtilities.Controls.DSProxySetting.ControlType controlType)
+		private void ShowValidationError(DSProxySetting.ControlType controlType)
 		{
 			switch (controlType)
 			{
